@@ -1,5 +1,6 @@
 using System;
 using System.Reactive.Disposables;
+using Plugin.AlroTra.App.Wpf.Views.Configs;
 
 namespace Plugin.AlroTra.App.Handlers
 {
@@ -7,7 +8,12 @@ namespace Plugin.AlroTra.App.Handlers
     {
         internal PluginButtonsHandler()
         {
-            _subscription = new CompositeDisposable();
+            // The button opens the settings window; disposing the composite removes the button.
+            _subscription = new CompositeDisposable
+            {
+                Resto.Front.Api.PluginContext.Operations.AddButtonToPluginsMenu("AlroTra settings",
+                    x => PluginContext.ViewSession.Show(() => AlroTraPluginConfiguratorView.Generator(x.vm)))
+            };
         }
 
         private readonly IDisposable _subscription;
