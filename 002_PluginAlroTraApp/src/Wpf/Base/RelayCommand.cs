@@ -18,7 +18,7 @@ namespace Plugin.AlroTra.App.Wpf.Base
         }
 
         /// <summary>
-        /// Never raised: a command without canExecute can always run.
+        /// Never raised: the view model builds a new command on each read, so nothing is re-queried.
         /// </summary>
         public event EventHandler CanExecuteChanged
         {
