@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
 using Plugin.AlroTra.App.Helpers.Config;
 using Plugin.AlroTra.App.Models;
 using Plugin.AlroTra.App.Wpf.Models.Configs;
@@ -23,7 +24,7 @@ namespace Plugin.Tests
             Assert.Throws<InvalidOperationException>(() => loader.Load());
 
             loader.Save(AlroTraPluginConfig.Default);
-            Assert.True(File.Exists(Path.Combine(host.ConfigsDirectory, "quademex_plugin_config.xml")));
+            Assert.Equal("AlroTraPluginConfig", XDocument.Load(Path.Combine(host.ConfigsDirectory, "quademex_plugin_config.xml")).Root.Name);
             Assert.NotNull(loader.Load());
         }
 

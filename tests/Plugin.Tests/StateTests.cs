@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
 using Plugin.State.App.Extensions;
 using Resto.Front.Api;
 using Xunit;
@@ -16,6 +17,8 @@ namespace Plugin.Tests
             var subscriptions = new Stack<IDisposable>();
             State.Main.Run(subscriptions);
             Assert.Equal("LockScreen", host.State);
+            // A standard reader follows the file's XML declaration.
+            Assert.Equal("LockScreen", XDocument.Load(host.StatePath).Root.Element("CurrentScreen").Value);
 
             host.Screens.OnNext(new OrderEditScreen());
             Assert.Equal("OrderEditScreen", host.State);

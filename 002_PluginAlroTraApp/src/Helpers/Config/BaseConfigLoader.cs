@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text;
 using Plugin.State.App.Extensions;
 
 namespace Plugin.AlroTra.App.Helpers.Config
@@ -35,7 +36,7 @@ namespace Plugin.AlroTra.App.Helpers.Config
         /// </summary>
         public void Save(T config)
         {
-            File.WriteAllText(GetPath(ConfigFileName), config.ToXml());
+            File.WriteAllText(GetPath(ConfigFileName), config.ToXml(), Encoding.Unicode);
         }
 
         private static string GetPath(string fileName)

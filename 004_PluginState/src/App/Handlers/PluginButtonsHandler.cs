@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reactive.Disposables;
+using System.Text;
 using Plugin.State.App.Extensions;
 using Resto.Front.Api.Data.Screens;
 using Serilog;
@@ -48,7 +49,7 @@ namespace Plugin.State.App.Handlers
                 var pluginState = new PluginState {CurrentScreen = screenName};
 
                 // Overwrites the file, so it holds only the latest screen.
-                File.WriteAllText(pluginStatePath, pluginState.ToXml());
+                File.WriteAllText(pluginStatePath, pluginState.ToXml(), Encoding.Unicode);
 
                 Log.Information("Screen changed to {ScreenName}", screenName);
             }
