@@ -19,7 +19,7 @@ namespace Plugin.State
         {
             // The handler subscribes to screen changes and writes the initial state in its
             // constructor. Disposing it from the stack ends the subscription.
-            subscriptions.Push(new PluginButtonsHandler());
+            subscriptions.Push(new ScreenChangedHandler());
         }
 
         /// <summary>

@@ -8,11 +8,11 @@ using Serilog;
 
 namespace Plugin.State.App.Handlers
 {
-    public sealed class PluginButtonsHandler : IDisposable
+    public sealed class ScreenChangedHandler : IDisposable
     {
         readonly IDisposable _subscription;
 
-        internal PluginButtonsHandler()
+        internal ScreenChangedHandler()
         {
             // A CompositeDisposable lets more subscriptions be added here and released with one
             // Dispose.
