@@ -72,23 +72,23 @@ namespace Plugin
                  .Enrich.WithProperty("SourceName", "plugin")
                  .Enrich.WithProperty("ReleaseVersion", releaseVersion)
                  .Enrich.WithProperty("ReleaseType", releaseType)
-                 .WriteTo.Sentry(item =>
+                 .WriteTo.Sentry(options =>
                      {
-                         item.Dsn = "https://SENTRY_PUBLIC_KEY@sentry.example/65";
-                         item.SendDefaultPii = true;
-                         item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
+                         options.Dsn = "https://SENTRY_PUBLIC_KEY@sentry.example/65";
+                         options.SendDefaultPii = true;
+                         options.StackTraceMode = Sentry.StackTraceMode.Enhanced;
                          // Breadcrumbs at Information and above are kept as context, up to 300;
                          // only Warning and above are sent as events.
-                         item.MaxBreadcrumbs = 300;
-                         item.Environment = releaseType;
-                         item.Release = releaseVersion;
-                         item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
-                         item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
-                         item.DefaultTags.Add("ProjectName", projectName);
-                         item.DefaultTags.Add("SourceName", "plugin");
-                         item.DefaultTags.Add("ReleaseVersion", releaseVersion);
-                         item.DefaultTags.Add("ReleaseType", releaseType);
-                         AddIikoTags(item);
+                         options.MaxBreadcrumbs = 300;
+                         options.Environment = releaseType;
+                         options.Release = releaseVersion;
+                         options.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
+                         options.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
+                         options.DefaultTags.Add("ProjectName", projectName);
+                         options.DefaultTags.Add("SourceName", "plugin");
+                         options.DefaultTags.Add("ReleaseVersion", releaseVersion);
+                         options.DefaultTags.Add("ReleaseType", releaseType);
+                         AddIikoTags(options);
                      })
                  .WriteTo.IikoSink()
                  .CreateLogger();
@@ -97,21 +97,21 @@ namespace Plugin
         ///     Задача:
         ///     Добавление нестандартных тегов
         /// </summary>
-        private static void AddIikoTags(SentrySerilogOptions item)
+        private static void AddIikoTags(SentrySerilogOptions options)
         {
             // Host objects may be null, and the null-conditional calls turn that into a null tag
             // value rather than an exception.
             var terminal = PluginContext.Operations.GetHostTerminal();
-            item.DefaultTags.Add("TerminalId", terminal?.Id.ToString());
-            item.DefaultTags.Add("TerminalName", terminal?.Name);
+            options.DefaultTags.Add("TerminalId", terminal?.Id.ToString());
+            options.DefaultTags.Add("TerminalName", terminal?.Name);
             var terminalsGroup = PluginContext.Operations.GetHostTerminalsGroup();
-            item.DefaultTags.Add("TerminalsGroupId", terminalsGroup?.Id.ToString());
-            item.DefaultTags.Add("TerminalsGroupName", terminalsGroup?.Name);
+            options.DefaultTags.Add("TerminalsGroupId", terminalsGroup?.Id.ToString());
+            options.DefaultTags.Add("TerminalsGroupName", terminalsGroup?.Name);
             var restaurant = PluginContext.Operations.GetHostRestaurant();
-            item.DefaultTags.Add("RestaurantName", restaurant?.Name);
-            item.DefaultTags.Add("DepartmentCode", restaurant?.DepartmentCode);
-            item.DefaultTags.Add("CompanyName", restaurant?.CompanyName);
-            item.DefaultTags.Add("DepartmentId", restaurant?.DepartmentId.ToString());
+            options.DefaultTags.Add("RestaurantName", restaurant?.Name);
+            options.DefaultTags.Add("DepartmentCode", restaurant?.DepartmentCode);
+            options.DefaultTags.Add("CompanyName", restaurant?.CompanyName);
+            options.DefaultTags.Add("DepartmentId", restaurant?.DepartmentId.ToString());
         }
         #endregion
 

@@ -10,9 +10,9 @@ namespace Plugin.State.App.DependencyInjection.Controllers
 
         private readonly NinjectModule Module;
 
-        public NinjectController(NinjectModule modul)
+        public NinjectController(NinjectModule module)
         {
-            Module = modul;
+            Module = module;
             // Builds the kernel at once, so Kernel is set from construction on.
             ResetModule();
         }

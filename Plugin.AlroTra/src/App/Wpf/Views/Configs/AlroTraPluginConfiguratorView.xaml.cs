@@ -25,10 +25,10 @@ namespace Plugin.AlroTra.App.Wpf.Views.Configs
         /// </summary>
         public static Window Generator(IViewManager viewManager)
         {
-            var page = new AlroTraPluginConfiguratorView();
+            var view = new AlroTraPluginConfiguratorView();
             var model = new AlroTraPluginConfiguratorModel(viewManager);
-            var sampleViewModel = new AlroTraPluginConfiguratorViewModel();
-            return MvvmFactory.CreateWindow(model, sampleViewModel, page);
+            var viewModel = new AlroTraPluginConfiguratorViewModel();
+            return MvvmFactory.CreateWindow(model, viewModel, view);
         }
     }
 }
