@@ -8,7 +8,7 @@ namespace Plugin.AlroTra.App.Wpf.ViewModels.Configs
         /// <summary>
         /// Null when base.Model is not this model type.
         /// </summary>
-        public AlroTraPluginConfiguratorModel Model => base.Model as AlroTraPluginConfiguratorModel;
+        public new AlroTraPluginConfiguratorModel Model => base.Model as AlroTraPluginConfiguratorModel;
 
         /// <summary>
         /// Each read builds a new command. CanConfigSave always returns true, so Apply is never
